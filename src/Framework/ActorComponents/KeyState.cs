@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Framework.ActorComponents {
+	public enum KeyState {
+		Pressed,
+		Released,
+		Up,
+		Down
+	}
+}

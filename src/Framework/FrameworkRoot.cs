@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Framework {
+	public delegate void ActionHandler (CoreAction action);
+
+	public interface CoreBehaviourGetterlike {
+		EntityComponentType GetEntityComponent<EntityComponentType>()
+			where EntityComponentType : CoreBehaviour;
+	}
+}

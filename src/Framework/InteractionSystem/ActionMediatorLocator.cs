@@ -1,0 +1,9 @@
+using Framework.Sharing;
+
+namespace Framework.InteractionSystem
+{
+	public class ActionMediatorLocator : ServiceLocator<ActionMediator, NullActionMediator> 
+	{
+
+	}
+}

@@ -1,0 +1,9 @@
+using Framework.Sharing;
+
+namespace Framework.ItemSystem
+{
+	public class ItemDefinitionsLocator : ServiceLocator<ItemDefinitions, NullItemDefinitions>
+	{
+
+	}
+}

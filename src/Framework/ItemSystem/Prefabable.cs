@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace Framework.ItemSystem {
+	public interface Prefabable {
+		GameObject GetPrefab ();
+	}
+}

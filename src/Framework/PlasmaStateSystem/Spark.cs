@@ -1,0 +1,10 @@
+namespace Framework.PlasmaStateSystem
+{
+	public abstract class Spark : Sparklike
+	{
+		protected Spark()
+		{
+			
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace Framework.StatSystem
+{
+    public class NullAttributes : Attributes
+    {
+
+    }
+}
