@@ -7,4 +7,8 @@ namespace Framework {
 		EntityComponentType GetEntityComponent<EntityComponentType>()
 			where EntityComponentType : CoreBehaviour;
 	}
+
+	public interface NullComponentlike {
+		object Clone ();
+	}
 }

@@ -1,5 +1,4 @@
 using Framework.Sharing;
-using Framework.ToolboxCatalog;
 using Framework.Utility;
 
 namespace Framework.InteractionSystem

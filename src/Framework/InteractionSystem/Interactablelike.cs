@@ -24,6 +24,9 @@ namespace Framework.InteractionSystem {
 		void ClearExposed (Interactable interactable);
 	}
 
+	public interface Actionlike {
+	}
+
 	public interface Receivable {
 		Interactable GetSender ();
 	}

@@ -84,6 +84,9 @@ namespace Framework.PlasmaStateSystem {
 		void InvokeExit ();// Given as action
 	}
 
+	public interface Sparklike {
+	}
+
 	public interface Transitionlike {
 		Statelike GetState ();
 		TransitionCondition GetCondition ();
@@ -103,5 +106,8 @@ namespace Framework.PlasmaStateSystem {
 		void SetInitialState (params Statelike[] state);
 		Statelike[] GetState ();
 		bool HasState (Statelike state);
+	}
+
+	public interface StateMachinelike : Ignitable, Statable, Updatable {
 	}
 }

@@ -46,6 +46,11 @@ namespace Framework.PlasmaStateSystem
 			this.Enter = enter;
 		}
 
+		public State(string name, Statelike superstate, EnterAction enter, UpdateAction update) : this(name, superstate, enter)
+		{
+			this.Update = update;
+		}
+
 		public State(string name, Statelike superstate, EnterAction enter, UpdateAction update, ExitAction exit) : this(name, superstate, enter)
 		{
 			this.Update = update;

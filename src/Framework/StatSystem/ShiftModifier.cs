@@ -14,7 +14,7 @@ namespace Framework.StatSystem
             return ammount;
         }
 
-        public float Apply(Utility.ModifiableVariable stat)
+        public float Apply(ModifiableVariable stat)
         {
             return stat.GetCurrentValue() + ammount;
         }

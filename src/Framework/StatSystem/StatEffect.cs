@@ -23,6 +23,10 @@ namespace Framework.StatSystem
             effectTimer = new UnityTimer(time, false);
         }
 
+        public StatEffect(StatType.Id id, Modifierlike modifier, float time) : this(new StatModifiers { { id, modifier } }, time)
+        {
+        }
+
         public float TimeRemaining()
         {
             if (effectTimer != null)

@@ -10,6 +10,10 @@ namespace Framework.Utility
         float current;
         bool complete;
 
+        public UnityTimer(float end) : this(end, false)
+        {
+        }
+
         public UnityTimer(float end, bool startComplete)
         {
             this.end = end;
