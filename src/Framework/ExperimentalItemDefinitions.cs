@@ -1,5 +1,6 @@
 using UnityEngine;
 using Framework;
+using Framework.ItemSystem;
 
 namespace Framework{
 	namespace Experiments{
@@ -7,6 +8,7 @@ namespace Framework{
 
 			protected override void CoreAwake ()
 			{
+				ItemDefinitionsLocator.Get().AddItemDefinition(new ItemDefinition("Gun", ItemType.Example, "An example gun."));
 			}
 		}
 	}

@@ -22,7 +22,7 @@ namespace Framework{
 		}
 
 		[AddComponentMenu("Scripts/Framework/Experiments/Actor Components/Player Test Move Logic")]
-		public class PlayerTestMoveLogic : CoreBehaviour {
+		public class PlayerTestMoveLogic : CoreBehaviour, Savable {
 			public Vector3 inputVector;
 
 			private Transform forwardReference;

@@ -59,7 +59,7 @@ namespace Framework.ActorComponents
             AddActionHandler<JumpCommand>(JumpReaction);
             AddActionHandler<ExposeAttributes>(SetStats);
 
-            main = new State("Main", null, UpdateMain);
+            main = new State("Main", null, null, UpdateMain, null);
             grounded = new State("Grounded", main, EnterGrounded);
             standing = new State("Standing", grounded, null, UpdateStanding);
             walking = new State("Walking", grounded, null, UpdateWalking, ExitWalking);
