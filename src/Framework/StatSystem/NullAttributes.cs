@@ -1,7 +1,10 @@
 namespace Framework.StatSystem
 {
-    public class NullAttributes : Attributes
+    public class NullAttributes : Attributes, NullComponentlike
     {
-
+        public object Clone()
+        {
+            return new NullAttributes();
+        }
     }
 }
