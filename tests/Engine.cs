@@ -1,5 +1,11 @@
 using System;
 using System.IO;
+using Framework.ActorComponents;
+using Framework.Experiments;
+using Framework.GuardianSaveSystem;
+using Framework.ItemSystem;
+using Framework.Sharing;
+using Framework.StatSystem;
 using UnityEngine;
 using Xunit;
 
@@ -23,6 +29,35 @@ namespace Tests
 			built.transform.localScale = scale;
 			built.AddComponent<Collider>();
 			return built;
+		}
+
+		/// <summary>The services, the item definitions and a "Gun" prefab, as the examples use them.</summary>
+		protected static void Services()
+		{
+			GameObject services = Host.Build("Services");
+			services.AddComponent<ServiceProvider>();
+			services.AddComponent<ExperimentalItemDefinitions>();
+			Host.Load(services);
+			Host.Register(Host.Build("Gun")).AddComponent<ItemProperties>();
+		}
+
+		/// <summary>The example player on the ground, with its camera boom.</summary>
+		protected static GameObject ExamplePlayer()
+		{
+			Services();
+			Host.Load(Solid("Ground", Vector3.zero, new Vector3(50, 1, 50)));
+			GameObject player = Solid("Player", Vector3.up, Vector3.one);
+			player.AddComponent<SaveMarker>();
+			player.AddComponent<ExamplePlayerInput>();
+			player.AddComponent<PlayerTestMoveLogic>();
+			player.AddComponent<Legs>();
+			player.AddComponent<Attributes>();
+			player.AddComponent<Inventory>().editorItemsToAdd = new[] { "Gun" };
+			player.AddComponent<ItemSlot>();
+			Host.Load(player);
+			Host.Load(Host.Build("Camera")).AddComponent<Camera>();
+			Host.Load(Host.Build("Boom")).AddComponent<ThirdPersonBoom>();
+			return player;
 		}
 
 		/// <summary>Runs the frames and returns what the engine logged meanwhile.</summary>
