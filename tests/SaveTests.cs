@@ -67,6 +67,8 @@ namespace Tests
 		[Fact]
 		public void GameDataRestoresRecreatesAndRemoves()
 		{
+			foreach (string old in Directory.GetFiles(GameData.path).Where(f => !f.EndsWith(".gitkeep")))
+				File.Delete(old);
 			GameObject prefab = Host.Register(Host.Build("Crate"));
 			prefab.AddComponent<SaveStateBehaviour>().prefabName = "Crate";
 			prefab.AddComponent<Rigidbody>();
