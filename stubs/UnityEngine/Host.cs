@@ -79,8 +79,11 @@ namespace UnityEngine
 			Lines.Clear();
 			Time.deltaTime = Time.smoothDeltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour behaviour in Scene.Behaviours().Where(b => Scene.started.Add(b)))
-				Scene.Send(behaviour, "Start");
+			foreach (MonoBehaviour behaviour in Scene.Behaviours())
+			{
+				if (Scene.started.Add(behaviour))
+					Scene.Send(behaviour, "Start");
+			}
 			Scene.SendStarted("FixedUpdate");
 			Physics.Step(Time.deltaTime);
 			Scene.SendStarted("Update");
