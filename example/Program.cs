@@ -16,9 +16,9 @@ static class Program
 {
 	const int Good = 8, Evil = 9;
 
-	static GameObject Solid(string name, Vector3 position, Vector3 scale, GameObject parent = null)
+	static GameObject Solid(string name, Vector3 position, Vector3 scale)
 	{
-		GameObject built = Host.Build(name, parent);
+		GameObject built = Host.Build(name);
 		built.transform.position = position;
 		built.transform.localScale = scale;
 		built.AddComponent<Collider>();

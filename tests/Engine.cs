@@ -22,9 +22,9 @@ namespace Tests
 			Host.Reset();
 		}
 
-		protected static GameObject Solid(string name, Vector3 position, Vector3 scale, GameObject parent = null)
+		protected static GameObject Solid(string name, Vector3 position, Vector3 scale)
 		{
-			GameObject built = Host.Build(name, parent);
+			GameObject built = Host.Build(name);
 			built.transform.position = position;
 			built.transform.localScale = scale;
 			built.AddComponent<Collider>();
