@@ -70,7 +70,7 @@ namespace Tests
 			foreach (string old in Directory.GetFiles(GameData.path).Where(f => !f.EndsWith(".gitkeep")))
 				File.Delete(old);
 			GameObject prefab = Host.Register(Host.Build("Crate"));
-			prefab.AddComponent<SaveStateBehaviour>().prefabName = "Crate";
+			prefab.AddComponent<SaveStateBehaviour>();
 			prefab.AddComponent<Rigidbody>();
 			GameObject kept = Object.Instantiate(prefab, new Vector3(1, 0, 0), Quaternion.identity);
 			GameObject gone = Object.Instantiate(prefab, new Vector3(2, 0, 0), Quaternion.identity);

@@ -15,7 +15,7 @@ namespace Framework.DataHandling
         {
             if (prefabName.Trim() == string.Empty)
             {
-                prefabName = this.name;
+                prefabName = this.name.EndsWith("(Clone)") ? this.name.Substring(0, this.name.Length - 7) : this.name;
             }
 
             if (Resources.Load(prefabName) != null)
