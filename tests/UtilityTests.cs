@@ -161,6 +161,9 @@ namespace Tests
 			grandchild.transform.SetWorldScale(new Vector3(12, 2, 2));
 			Assert.Equal(new Vector3(2, 1, 1), grandchild.transform.localScale);
 			Assert.Equal(3, root.transform.GetChildrenRecursively().Count);
+			GameObject leaf = Host.Build("Leaf", root);
+			leaf.tag = "Test";
+			Assert.DoesNotContain(leaf.transform, root.transform.GetChildrenRecursively<Rigidbody>("Test"));
 
 			root.transform.rotation = Quaternion.Euler(0, 90, 0);
 			Assert.Equal(new Vector3(1, 0, 0), new Vector3(1, 1, 1).ProjectRelative(root.transform, new Vector3(1, 0, 0)));

@@ -56,7 +56,7 @@ namespace Framework{
 			if(parent.childCount > 0){
 				List<Transform> children = new List<Transform>();
 				for(int i = 0; i < parent.childCount; ++i){
-					children.AddRange(GetChildrenRecursively<ComponentType>(parent.GetChild(i)));
+					children.AddRange(GetChildrenRecursively<ComponentType>(parent.GetChild(i), tag));
 				}
 				children.Add(parent);
 				return children;
