@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Framework.DataHandling;
 using Framework.GuardianSaveSystem;
@@ -15,8 +16,8 @@ namespace Tests
 		[Fact]
 		public void LevelSaverRestoresMarkedObjectsRecreatesAndRemoves()
 		{
-			if (Directory.Exists(UnityFile.GetPath()))
-				Directory.Delete(UnityFile.GetPath(), true);
+			foreach (string moment in Directory.GetDirectories(UnityFile.GetPath()))
+				Directory.Delete(moment, true);
 			GameObject player = ExamplePlayer();
 			var logic = player.GetComponent<Framework.ActorComponents.PlayerTestMoveLogic>();
 			GameObject prefab = Host.Register(Host.Build("Crate"));
@@ -43,6 +44,11 @@ namespace Tests
 			TestSaveBehaviour recreated = Object.FindObjectsOfType<TestSaveBehaviour>().Single();
 			Assert.Equal(value + 1, recreated.value);
 			Assert.Equal(new Vector3(5, 0, 0), recreated.transform.position);
+			// The recreated crate takes the saved id, so loading again keeps it.
+			Host.Key(KeyCode.F, false);
+			Host.Run(1);
+			Tap(down => Host.Key(KeyCode.F, down));
+			Assert.Same(recreated, Object.FindObjectsOfType<TestSaveBehaviour>().Single());
 		}
 
 		[Fact]
@@ -86,6 +92,11 @@ namespace Tests
 			Assert.Equal(Vector3.zero, kept.GetComponent<Rigidbody>().velocity);
 			Assert.True(added == null);
 			Assert.Equal(new[] { 1f, 2f }, Object.FindObjectsOfType<SaveStateBehaviour>().Select(s => s.transform.position.x).OrderBy(x => x));
+
+			// A header that holds a type save files never hold is refused, not built.
+			using (FileStream header = File.Create(GameData.path + "header"))
+				new BinaryFormatter().Serialize(header, new System.Text.StringBuilder("header"));
+			Assert.Throws<SerializationException>(() => GameData.Load());
 		}
 
 		[Fact]

@@ -102,10 +102,10 @@ namespace Tests
 			timer.Reset();
 			Assert.Equal(new object[] { false, 0f }, new object[] { timer.IsComplete(), timer.GetCurrent() });
 
-			Directory.CreateDirectory(UnityFile.GetPath());
+			File.Delete(Application.dataPath + "/Data/Probe.txt");
 			var file = new UnityFile("Probe");
 			file.Write(new List<int> { 1, 2 });
-			Assert.True(file.Exists());
+			Assert.True(File.Exists(Application.dataPath + "/Data/Probe.txt"));
 			Assert.Equal(new List<int> { 1, 2 }, file.Read<List<int>>());
 		}
 

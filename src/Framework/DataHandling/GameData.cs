@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
+using Framework.Utility;
 
 namespace Framework.DataHandling
 {
@@ -58,11 +59,12 @@ namespace Framework.DataHandling
         {
             var data = gameObject.SaveData();
 
-            FileStream file = new FileStream(path + gameObject.GetInstanceID(), FileMode.Create);
-            BinaryFormatter formatter = new BinaryFormatter();
-            formatter.Serialize(file, data);
-            file.Flush();
-            file.Close();
+            using (FileStream file = new FileStream(path + gameObject.GetInstanceID(), FileMode.Create))
+            {
+                BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Serialize(file, data);
+                file.Flush();
+            }
         }
 
 
@@ -85,11 +87,13 @@ namespace Framework.DataHandling
         {
             /*** Get the header to load ***/
 
-            FileStream file = new FileStream(path + "header", FileMode.Open);
-            BinaryFormatter formatter = new BinaryFormatter();
-            DataID[] currentHeaderData = (DataID[])formatter.Deserialize(file);
-            file.Flush();
-            file.Close();
+            DataID[] currentHeaderData;
+            using (FileStream file = new FileStream(path + "header", FileMode.Open))
+            {
+                BinaryFormatter formatter = new BinaryFormatter { Binder = new SavedTypesBinder() };
+                currentHeaderData = (DataID[])formatter.Deserialize(file);
+                file.Flush();
+            }
 
 
             /*** Get the current header ***/
@@ -145,12 +149,13 @@ namespace Framework.DataHandling
             try
             {
                 //Binary formatter to deserialize the saved object data.
-                FileStream file = new FileStream(path + gameObject.GetInstanceID(), FileMode.Open);
-                BinaryFormatter formatter = new BinaryFormatter();
-                DataCollection dataCollection = (DataCollection)formatter.Deserialize(file);
-                gameObject.LoadData(dataCollection);
-                file.Flush();
-                file.Close();
+                using (FileStream file = new FileStream(path + gameObject.GetInstanceID(), FileMode.Open))
+                {
+                    BinaryFormatter formatter = new BinaryFormatter { Binder = new SavedTypesBinder() };
+                    DataCollection dataCollection = (DataCollection)formatter.Deserialize(file);
+                    gameObject.LoadData(dataCollection);
+                    file.Flush();
+                }
             }
             //Catch a file not found by logging a message.
             catch (IOException)

@@ -42,7 +42,9 @@ namespace Framework.GuardianSaveSystem
 		void LoadLevel()
 		{
 			var directories = new DirectoryInfo(UnityFile.GetPath()).GetDirectories();
-			var dir = directories.OrderByDescending(d => d.LastWriteTimeUtc).First();
+			var dir = directories.OrderByDescending(d => d.LastWriteTimeUtc).FirstOrDefault();
+			if (dir == null)
+				return;
 
 			var moment = new Moment(dir.Name);
 
@@ -264,6 +266,7 @@ namespace Framework.GuardianSaveSystem
 
 		public void Load(ObjectDataMap data)
 		{
+			id = data.GetId();
 			if (data.ContainsKey("Transform")) data.Get<Framework.DataStructures.TransformData>("Transform").ToTransform(this.transform);
 			if (data.ContainsKey("Rigidbody")) data.Get<Framework.DataStructures.RigidbodyData>("Rigidbody").ToRigidbody(GetComponent<Rigidbody>());
 		}

@@ -7,7 +7,7 @@ namespace Framework.Utility
 {
     public class UnityFile
     {
-        static readonly string path = "C:/Unity/TALNENIX/Data/";
+        static readonly string path = Application.dataPath + "/Data/";
 
         string filePath;
         string fileType;
@@ -44,7 +44,7 @@ namespace Framework.Utility
 
             using (FileStream stream = new FileStream(filePath, FileMode.Open))
             {
-                BinaryFormatter formatter = new BinaryFormatter();
+                BinaryFormatter formatter = new BinaryFormatter { Binder = new SavedTypesBinder() };
                 data = (DataType)formatter.Deserialize(stream);
                 stream.Flush();
             }
