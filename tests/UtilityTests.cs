@@ -62,6 +62,7 @@ namespace Tests
 			Host.Touches(new Touch { position = new Vector2(130, 480), phase = TouchPhase.Moved });
 			Run(1);
 			Assert.Equal(new Vector2(30, -20), AndroidTouch.TouchVectorFromStart());
+			Assert.Equal(new Vector2(0, 0), AndroidTouch.TouchVectorFromStart(AndroidTouch.GetTouchInRect(new Rect(0, 0, 10, 10))));
 			Host.Touches(new Touch { position = new Vector2(100, 100), phase = TouchPhase.Moved });
 			Run(1);
 			Assert.False(AndroidTouch.IsTouchInRect(rect));
@@ -84,9 +85,14 @@ namespace Tests
 			Run(1);
 			Assert.True(region.TouchInRegion());
 			Assert.Same(target, region.TouchObject());
+			Assert.Equal(new Vector2(0, 0), region.TouchDeltaVectorInRegion());
 			Host.MousePosition(new Vector3(100, 300, 0));
 			Run(1);
 			Assert.Null(region.TouchObject());
+			Assert.Equal(new Vector2(-300, 0), region.TouchDeltaVectorInRegion());
+			Host.MousePosition(new Vector3(90, 300, 0));
+			Run(1);
+			Assert.Equal(new Vector2(-10, 0), region.TouchDeltaVectorInRegion());
 		}
 
 		[Fact]

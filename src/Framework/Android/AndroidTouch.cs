@@ -114,12 +114,12 @@ namespace Framework.Android
 
             if (Input.touchCount > 0)
             {
-                if (touch.Value.phase == TouchPhase.Began)
+                if (touch.HasValue && touch.Value.phase == TouchPhase.Began)
                 {
                     touchBeginPosition = touch.Value.position;
                 }
 
-                if (touch.Value.position != touchBeginPosition)
+                if (touch.HasValue && touch.Value.position != touchBeginPosition)
                 {
                     vector = touch.Value.position - touchBeginPosition;
                 }

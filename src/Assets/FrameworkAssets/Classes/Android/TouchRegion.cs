@@ -7,6 +7,7 @@ namespace Assets.FrameworkAssets.Classes.Android
     {
         private Rect rect;
         private Vector2 touchBeginPosition;
+        private Vector2 lastMousePosition;
         private bool mouse;
 
 
@@ -139,15 +140,17 @@ namespace Assets.FrameworkAssets.Classes.Android
             {
                 if (Input.GetMouseButtonDown(0))
                 {
-                    touchBeginPosition = Input.mousePosition.ToVector2();
+                    lastMousePosition = Input.mousePosition.ToVector2();
                 }
 
                 if (Input.GetMouseButton(0))
                 {
-                    if (Input.mousePosition.ToVector2() != touchBeginPosition)
+                    if (Input.mousePosition.ToVector2() != lastMousePosition)
                     {
-                        vector = Input.mousePosition.ToVector2() - touchBeginPosition;
+                        vector = Input.mousePosition.ToVector2() - lastMousePosition;
                     }
+
+                    lastMousePosition = Input.mousePosition.ToVector2();
                 }
             }
                     
