@@ -127,6 +127,7 @@ namespace Tests
 
 			var mediator = new ActionMediator();
 			ComponentTest subscriber = Host.Load(Host.Build("Subscriber")).AddComponent<ComponentTest>();
+			mediator.Subscribe<Start>(null);
 			mediator.Subscribe<Start>(subscriber);
 			mediator.Subscribe<Start>(subscriber);
 			Assert.Contains("Recevied started action.", Logged(() => Assert.True(mediator.Broadcast(new Start(subscriber, "")))));

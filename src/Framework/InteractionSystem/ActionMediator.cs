@@ -18,7 +18,7 @@ namespace Framework.InteractionSystem
 					if (messageMap[action.GetType()][i] == null)
 					{
 						messageMap[action.GetType()].RemoveAt(i); 
-						break;
+						i--;
 					}
 					else
 					{
