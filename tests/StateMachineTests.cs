@@ -93,7 +93,7 @@ namespace Tests
 			trace.Clear();
 			machine.Ignite(new Unequip());
 			machine.Update();
-			Assert.Equal(new[] { "exit Main", "exit Idle", "enter Main", "enter Empty", "update Main" }, trace);
+			Assert.Equal(new[] { "exit Idle", "exit Main", "enter Main", "enter Empty", "update Main" }, trace);
 		}
 	}
 }

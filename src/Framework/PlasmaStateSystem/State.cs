@@ -184,13 +184,13 @@ namespace Framework.PlasmaStateSystem
 
 		public void InvokeExit()
 		{
-			if (superstate != null)
-				superstate.InvokeExit();
-
 			if (Exit == null)
 				Exit = new ExitAction(NullExit);
 
 			Exit();
+
+			if (superstate != null)
+				superstate.InvokeExit();
 		}
 
 		public void NullEnter()
