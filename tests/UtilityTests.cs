@@ -170,10 +170,12 @@ namespace Tests
 			Assert.Equal(3, root.transform.GetChildrenRecursively().Count);
 			GameObject leaf = Host.Build("Leaf", root);
 			leaf.tag = "Test";
-			Assert.DoesNotContain(leaf.transform, root.transform.GetChildrenRecursively<Rigidbody>("Test"));
+			List<Transform> tagged = root.transform.GetChildrenRecursively<Rigidbody>("Test");
+			Assert.Contains(leaf.transform, tagged);
+			Assert.DoesNotContain(grandchild.transform, tagged);
 
 			root.transform.rotation = Quaternion.Euler(0, 90, 0);
-			Assert.Equal(new Vector3(1, 0, 0), new Vector3(1, 1, 1).ProjectRelative(root.transform, new Vector3(1, 0, 0)));
+			Assert.Equal(new Vector3(0, 0, 1), new Vector3(1, 1, 1).ProjectRelative(root.transform, new Vector3(1, 0, 0)));
 			Assert.Equal(new Vector3(1, -2, 0), new Vector3(1.5f, -1.5f, 0).Floor());
 			Assert.Equal(new Vector2(1, 2), new Vector3(1, 2, 3).ToVector2());
 			Assert.Equal(new[] { 2f, -2f, 0f }, new[] { 1.2f.BinaryRound(), (-1.2f).BinaryRound(), 0f.BinaryRound() });

@@ -61,7 +61,7 @@ namespace Framework{
 				children.Add(parent);
 				return children;
 			}else if(parent.GetComponent<ComponentType>() == null &&
-			         tag != string.Empty && tag == parent.tag){
+			         tag != string.Empty && tag != parent.tag){
 				return new List<Transform>();
 			}else{
 				List<Transform> root = new List<Transform>();
@@ -79,7 +79,7 @@ namespace Framework{
 		}
 
 		public static void SetWorldScale(this Transform transform, Vector3 scale){
-			Vector3 parentScale = transform.parent.GetWorldScale ();
+			Vector3 parentScale = transform.parent != null ? transform.parent.GetWorldScale () : Vector3.one;
 			transform.localScale = Vector3.Scale (new Vector3 (1 / parentScale.x, 1 / parentScale.y, 1 / parentScale.z), scale);
 		} 
 	}

@@ -4,9 +4,9 @@ using Framework;
 namespace Framework{
 	public static class Vector3Extender{
 		public static Vector3 ProjectRelative(this Vector3 vector, Transform transform, Vector3 axisMask){
-			return (axisMask.x * transform.forward * Vector3.Dot(vector, transform.forward)) + 
+			return (axisMask.x * transform.right * Vector3.Dot(vector, transform.right)) + 
 				   (axisMask.y * transform.up * Vector3.Dot(vector, transform.up)) + 
-				   (axisMask.z * transform.right * Vector3.Dot(vector, transform.right));
+				   (axisMask.z * transform.forward * Vector3.Dot(vector, transform.forward));
 		}
 
 		public static Vector3 Floor(this Vector3 vector){
