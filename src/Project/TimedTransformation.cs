@@ -26,7 +26,7 @@ namespace Project
                 Instantiate(transformationTarget, transform.position + offset, transform.rotation);
                 if (effect != null)
                 {
-                    Instantiate(effect, transform.position + offset, new Quaternion());
+                    Instantiate(effect, transform.position + offset, Quaternion.identity);
                 }
                 Destroy(gameObject);
             }

@@ -84,6 +84,9 @@ namespace Framework.Debugging
 			if (!active)
 				return;
 
+			// The extents from min
+			max -= min;
+
 			// Verts
 			Vector3[] v = new Vector3[8];
 
@@ -115,7 +118,7 @@ namespace Framework.Debugging
 
 		public static void Text (Vector3 position, string str)
 		{
-			if (!active)
+			if (!active || !textsActive)
 				return;
 
 			FindTextsIndex (str);

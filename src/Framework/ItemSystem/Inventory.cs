@@ -47,7 +47,7 @@ namespace Framework.ItemSystem
 			if (items.Contains(action.GetItem()))
 			{
 				var prefab = UnityEngine.Resources.Load(action.GetItem().GetName());
-				var droppedItem = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(prefab, this.transform.position, new UnityEngine.Quaternion());
+				var droppedItem = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(prefab, this.transform.position, UnityEngine.Quaternion.identity);
 				DirectInteract(droppedItem, new SetupItemProperties(this, action.GetItem(), this));
 				items.Remove(action.GetItem());
 			}

@@ -78,7 +78,7 @@ namespace Framework.StatSystem
 
         void ApplyModifier(SendModifier action)
         {
-            stats[action.GetStatId()].AddModifier(action.GetModifier());
+            GetStat(action.GetStatId()).AddModifier(action.GetModifier());
         }
 
         void AddStatEffect(ApplyStatEffect action)

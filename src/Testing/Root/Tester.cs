@@ -33,7 +33,14 @@ namespace Testing.Root
                     {
                         setup.Invoke(instance, null);
                     }
-                    methodInfos[j].Invoke(instance, null);
+                    try
+                    {
+                        methodInfos[j].Invoke(instance, null);
+                    }
+                    catch (TargetInvocationException e)
+                    {
+                        Debug.LogError(types[i].Name + ", " + methodInfos[j].Name + " threw: " + e.InnerException);
+                    }
                     if (shutdown != null)
                     {
                         shutdown.Invoke(instance, null);
