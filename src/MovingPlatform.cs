@@ -13,7 +13,7 @@ public class MovingPlatform : PhysicsMover {
 	
 	protected override void CoreUpdate ()
 	{
-		MoveToward (positions[positionIndex] , 3000, 10f, new Vector3( 1,1,1));
+		MoveToward (positions[positionIndex] , 3000, 10f, Vector3.one);
 		
 		if(Vector3.Distance(transform.position, positions[positionIndex]) < .5f){
 			++positionIndex;

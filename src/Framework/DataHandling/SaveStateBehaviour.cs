@@ -100,17 +100,13 @@ namespace Framework.DataHandling
 
             if (GetComponent<Rigidbody>() != null)
             {
-                DataCollection dataCollection = data;
-
-                ((RigidbodyData)dataCollection["Rigidbody"]).ToRigidbody(GetComponent<Rigidbody>());
+                ((RigidbodyData)data["Rigidbody"]).ToRigidbody(GetComponent<Rigidbody>());
             }
 
             var navMeshAgent = GetComponent<NavMeshAgent>();
             if (navMeshAgent != null)
             {
-                DataCollection dataCollection = data;
-
-                ((NavMeshAgentData)dataCollection["NavMeshAgent"]).ToNavMeshAgent(navMeshAgent);
+                ((NavMeshAgentData)data["NavMeshAgent"]).ToNavMeshAgent(navMeshAgent);
             }
 
             ISavableBehaviour[] savableBehaviours = GetComponents(typeof(ISavableBehaviour)).Cast<ISavableBehaviour>().ToArray();
