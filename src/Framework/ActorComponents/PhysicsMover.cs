@@ -175,7 +175,7 @@ namespace Framework.ActorComponents
                 Vector3 eulerAngles = Quaternion.LookRotation(projectedVector, transform.up).eulerAngles;
                 // The Slerp fraction is turnSpeed times frame time, so a higher turnSpeed closes
                 // the angle faster.
-                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(eulerAngles) * Quaternion.identity, turnSpeed * Time.deltaTime);
+                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(eulerAngles), turnSpeed * Time.deltaTime);
             }
         }
 
